@@ -15,6 +15,8 @@ while ((line = Console.ReadLine ()) != null) {
 	case "left": Scene.Hold (KeyCode.LeftArrow, N (1)); break;
 	case "right": Scene.Hold (KeyCode.RightArrow, N (1)); break;
 	case "tilt": Scene.Tilt (N (1), N (2)); break;
+	case "fast": HudManager.Share.FastRunNguiOnClick (); break;
+	case "slow": HudManager.Share.SlowRunNguiOnClick (); break;
 	default: Console.WriteLine ("commands: wait S, swipe, left S, right S, tilt X S, fast, slow"); continue;
 	}
 	Console.WriteLine (Scene.Status ());

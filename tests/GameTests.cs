@@ -1,0 +1,182 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public class GameTests {
+	static Transform Player => PlayerController.Share.transform;
+	static PlayerController Pc => PlayerController.Share;
+	static bool Dog (string state) => Pc.AnimatorPlayer.GetCurrentAnimatorStateInfo (0).IsName (state);
+	static bool Rider (string state) => Pc.RiderAnimator.GetCurrentAnimatorStateInfo (0).IsName (state);
+
+	static void RunTo (float z) {
+		while (Player.position.z < z) Scene.Wait (0.02f);
+	}
+
+	static StringWriter Console () {
+		var output = new StringWriter ();
+		System.Console.SetOut (output);
+		return output;
+	}
+
+	[Theory]
+	[InlineData (1, GameConstants.GameState.STRIGHTMOVE)]
+	[InlineData (3, GameConstants.GameState.START)]
+	public void LevelStartPlacesThePlayerAndStartsPlayAfterTheOverview (int level, GameConstants.GameState play) {
+		PlayerPrefs.SetInt ("Player", 2);
+		Scene.Load (level);
+		Scene.Wait (1);
+		PlayerPrefs.SetInt ("Player", 0);
+		Assert.Equal (GameConstants.GameState.OVERVIEW, GameConstants.state);
+		Assert.Equal ((2f, 0f, 5f), (Player.position.x, Player.position.y, Player.position.z));
+		Assert.Equal ((6f, 1.1f), (PlayerController.Share.maxSpeed, PlayerController.Share.maxStamina));
+		Assert.Equal (5f / 6, HudManager.Share.speedSlider.value, 3);
+		Assert.Equal (1f / 1.1f, HudManager.Share.staminaSlider.value, 3);
+		Scene.Wait (1.1f);
+		Assert.Equal (play, GameConstants.state);
+		Assert.True (Dog ("Run"));
+		Assert.True (Player.position.z > 5);
+	}
+
+	static void Play (int level) {
+		Scene.Load (level);
+		Scene.Wait (2.1f);
+	}
+
+	[Fact]
+	public void RunningMovesAheadAtTheSpeedWhileCruisingEasesItAndRestoresStamina () {
+		Play (3);
+		Scene.Wait (1);
+		Assert.Equal (GameConstants.GameState.START, GameConstants.state);
+		(Pc.accerlation, Pc.stamina) = (4.5f, 0.5f);
+		var z = Player.position.z;
+		Scene.Wait (0.2f);
+		Assert.Equal (z + 0.02f * (45 - 0.005f * 45), Player.position.z, 2);
+		Assert.Equal ((4.5f - 0.045f) * 0.02f, GameConstants.CurrentDistance, 4);
+		Assert.Equal (4.455f / 5, HudManager.Share.speedSlider.value, 2);
+		Assert.Equal (0.501f, Pc.stamina, 4);
+		Assert.Equal (0.501f, HudManager.Share.staminaSlider.value, 3);
+		Scene.Wait (2);
+		Assert.InRange (Pc.accerlation, 5 / 1.2f - 0.005f, 5 / 1.2f);
+	}
+
+	[Fact]
+	public void FastRunTradesStaminaForSpeedUntilTheTopOrTheFloor () {
+		Play (3);
+		var (speed, stamina) = (Pc.accerlation, Pc.stamina);
+		HudManager.Share.FastRunNguiOnClick ();
+		Scene.Wait (0.2f);
+		Assert.Equal ((speed + 0.06f, stamina - 0.01f), (Pc.accerlation, Pc.stamina), new Near ());
+		Assert.True (Rider ("Strength"));
+		(Pc.accerlation, stamina) = (Pc.maxSpeed - 0.003f, Pc.stamina);
+		Scene.Wait (0.1f);
+		Assert.Equal ((Pc.maxSpeed + 0.003f, stamina - 0.001f), (Pc.accerlation, Pc.stamina), new Near ());
+		(Pc.accerlation, Pc.stamina) = (4.5f, Pc.minStamina + 0.0025f);
+		Scene.Wait (0.1f);
+		Assert.False (Pc.FastRun);
+		Assert.False (Rider ("Strength"));
+	}
+
+	[Fact]
+	public void SlowRunTradesSpeedForStaminaDownToTheLowestSpeed () {
+		Play (3);
+		tutorialMenu.Share.RunSlowmsg.SetActive (true);
+		(Pc.accerlation, Pc.stamina) = (4, 0.5f);
+		HudManager.Share.SlowRunNguiOnClick ();
+		Scene.Wait (0.2f);
+		Assert.Equal ((3.95f, 0.51f), (Pc.accerlation, Pc.stamina), new Near ());
+		Assert.False (tutorialMenu.Share.RunSlowmsg.activeSelf);
+		(Pc.accerlation, Pc.stamina) = (2.003f, Pc.maxStamina - 0.0005f);
+		Scene.Wait (0.1f);
+		Assert.Equal ((1.998f, Pc.maxStamina + 0.0005f), (Pc.accerlation, Pc.stamina), new Near ());
+	}
+
+	[Fact]
+	public void SteeringTurnsByArrowKeysInTheEditorAndByTiltOnADevice () {
+		Play (3);
+		Input.keys.Add (KeyCode.LeftArrow);
+		Scene.Wait (1);
+		Assert.True (Rider ("BendLeft"));
+		Input.keys.Clear ();
+		Assert.Equal (310, Player.eulerAngles.y, 1);
+		Application.isEditor = false;
+		Input.acceleration = new Vector3 (0.5f, 0, 0);
+		Scene.Wait (1);
+		Assert.True (Rider ("BendRight"));
+		Input.acceleration = new Vector3 (0.05f, 0, 0);
+		Scene.Wait (1);
+		Assert.False (Rider ("BendRight"));
+		Assert.Equal (337.5f, Player.eulerAngles.y, 1);
+		Scene.Tilt (0.02f, 1);
+		Application.isEditor = true;
+		Assert.Equal (337.5f, Player.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void AnUpwardSwipeOfMoreThan60PixelsJumps () {
+		Play (3);
+		var rider = GameObject.FindWithTag ("Rider").transform;
+		foreach (var up in new[] { 50f, -100f }) {
+			Scene.Swipe (up);
+			Scene.Wait (0.02f);
+			Assert.False (PlayerController.isJumping || Dog ("Jumping") || Rider ("Jump"));
+		}
+		Scene.Swipe (100);
+		Scene.Wait (0.02f);
+		Assert.True (Dog ("Jumping") && Rider ("Jump"));
+		Scene.Wait (0.02f);
+		Assert.False (Dog ("Jumping") || Rider ("Jump"));
+		Scene.Wait (0.5f);
+		Assert.True (rider.position.y > 0.1f);
+	}
+
+	[Fact]
+	public void Level1TeachesTheJumpThenFastAndSlowRun () {
+		Scene.Load (1);
+		Scene.Wait (3.1f);
+		var tm = tutorialMenu.Share;
+		Assert.False (tm.Push.activeSelf || tm.SlowRun.activeSelf);
+		Assert.Equal ((GameConstants.GameState.TUTORIAL, 0f), (GameConstants.state, Time.timeScale));
+		Assert.True (HudManager.Share.JumpInstruction.activeSelf);
+		Scene.Swipe (100);
+		Scene.Wait (0.1f);
+		Assert.Equal ((GameConstants.GameState.STRIGHTMOVE, 1f), (GameConstants.state, Time.timeScale));
+		Assert.False (HudManager.Share.JumpInstruction.activeSelf);
+		Scene.Wait (4);
+		Assert.Equal ((GameConstants.GameState.TUTORIAL_1, 0f), (GameConstants.state, Time.timeScale));
+		Assert.True (tm.RunFastmsg.activeSelf && tm.Push.activeSelf);
+		var z = Player.position.z;
+		Scene.Wait (1);
+		Assert.Equal (z, Player.position.z);
+		HudManager.Share.FastRunNguiOnClick ();
+		Assert.Equal ((GameConstants.GameState.STRIGHTMOVE, 1f), (GameConstants.state, Time.timeScale));
+		Assert.True (Pc.FastRun && !tm.RunFastmsg.activeSelf);
+		Scene.Wait (3);
+		Assert.True (tm.SlowRun.activeSelf && tm.RunSlowmsg.activeSelf && !tm.StaminaPerformence.activeSelf);
+		Scene.Wait (3);
+		Assert.True (tm.StaminaPerformence.activeSelf);
+	}
+
+	[Fact]
+	public void Level2HoldsAtTheTurnSignUntilThePlayerSteers () {
+		Scene.Load (2);
+		Scene.Wait (3.1f);
+		Assert.Equal (GameConstants.GameState.TURN, GameConstants.state);
+		Assert.True (!Pc.AnimatorPlayer.enabled && tutorialMenu.Share.TurnSign.activeSelf);
+		var z = Player.position.z;
+		Scene.Wait (1);
+		Assert.Equal (z, Player.position.z);
+		Scene.Hold (KeyCode.LeftArrow, 0.1f);
+		Scene.Wait (1);
+		Assert.Equal (GameConstants.GameState.START, GameConstants.state);
+		Assert.True (Pc.AnimatorPlayer.enabled && !tutorialMenu.Share.TurnSign.activeSelf);
+		Scene.Wait (0.1f);
+		Assert.True (Dog ("Run") && Player.position.z > z);
+	}
+}
+
+class Near : System.Collections.Generic.IEqualityComparer<(float, float)> {
+	public bool Equals ((float, float) a, (float, float) b) => System.Math.Abs (a.Item1 - b.Item1) < 2e-4f && System.Math.Abs (a.Item2 - b.Item2) < 2e-4f;
+	public int GetHashCode ((float, float) a) => 0;
+}
