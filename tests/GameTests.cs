@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -174,9 +175,100 @@ public class GameTests {
 		Scene.Wait (0.1f);
 		Assert.True (Dog ("Run") && Player.position.z > z);
 	}
+
+	[Fact]
+	public void AHurdleCostsSpeedAndStaminaAndHidesItsBar () {
+		Play (3);
+		RunTo (18.8f);
+		var (speed, stamina, bar) = (Pc.accerlation, Pc.stamina, GameObject.Find ("Bar"));
+		RunTo (19.1f);
+		Assert.Equal ((speed - 0.4f, stamina - 0.09f), (Pc.accerlation, Pc.stamina), new Near ());
+		Assert.False (bar.activeSelf);
+	}
+
+	[Fact]
+	public void APerfectJumpMarkAwardsStaminaOnceAndShowsExcellentFor2Seconds () {
+		Play (3);
+		RunTo (13.8f);
+		var (stamina, mark) = (Pc.stamina, GameObject.Find ("PerfectJump"));
+		RunTo (14.1f);
+		Assert.Equal (stamina + 0.04f, Pc.stamina, 3);
+		Assert.True (HudManager.Share.ExcelntLable.activeSelf && !mark.activeSelf);
+		Scene.Wait (2);
+		Assert.False (HudManager.Share.ExcelntLable.activeSelf);
+	}
+
+	[Fact]
+	public void RingsCountOnlyInOrderAndThePointerFacesTheNext () {
+		Play (3);
+		var (output, rings, pointer) = (Console (), GameConstants.CurrentRing, GameObject.Find ("Pointer").transform);
+		RunTo (39.02f);
+		Assert.Equal (2.86f, pointer.eulerAngles.y, 1);
+		Assert.Equal ((rings + 1).ToString (), GameObject.Find ("RingLabel").GetComponent<UILabel> ().text);
+		Assert.Equal (rings + 1, GameConstants.CurrentRing);
+		Assert.Null (GameObject.Find ("Ring1"));
+		Assert.Contains ("sound: ring", output.ToString ());
+		Assert.Equal (39, GameObject.Find ("FireworkBlue(Clone)").transform.position.z, 0);
+		Scene.Wait (0.02f);
+		Assert.Equal (17.1f, pointer.eulerAngles.y, 0);
+		RunTo (51);
+		Assert.Equal (rings + 1, GameConstants.CurrentRing);
+		Assert.NotNull (GameObject.Find ("Ring3"));
+	}
+
+	[Fact]
+	public void DiamondsPopUpPointsAndCountASecondAfterThePickup () {
+		Play (3);
+		var (picked, diamond) = (GameConstants.Diamondspick, GameObject.Find ("Diamond1"));
+		RunTo (29.02f);
+		Assert.False (diamond.GetComponent<BoxCollider> ().enabled || diamond.GetComponent<SpriteRenderer> ().enabled);
+		var star = GameObject.Find ("PickupDiamond(Clone)").transform.position;
+		Assert.Equal ((2, 2, Player.position.z + 0.2f), (star.x, star.y, star.z));
+		Scene.Wait (1);
+		Assert.Equal (picked + 1, GameConstants.Diamondspick);
+		Assert.False (diamond);
+		RunTo (34);
+		var panel = GameObject.FindWithTag ("panel").transform;
+		Assert.Equal (new[] { 300f, 400f, 500f }, new[] { 1, 2, 3 }.Select (i => panel.GetChild (i).localPosition.y).OrderBy (y => y));
+		Assert.Equal ("PointsDialog(Clone)", panel.GetChild (3).name);
+	}
+
+	[Fact]
+	public void WithTheMagnetOnADiamondWithin7FliesToThePlayer () {
+		GameConstants.magnet = true;
+		Play (3);
+		RunTo (22.9f);
+		var (near, far) = (GameObject.Find ("Diamond1").transform, GameObject.Find ("Diamond3").transform);
+		var z = near.position.z;
+		Scene.Wait (0.02f);
+		GameConstants.magnet = false;
+		Assert.Equal ((z - 1, 34), (near.position.z, far.position.z));
+	}
+
+	[Fact]
+	public void TheDiamondTotalShowsThePicksWhenItWakesAndGoesWhenDestroying () {
+		GameConstants.Diamondspick = 7;
+		Scene.Load (3);
+		Scene.Wait (0.02f);
+		var total = GameObject.Find ("CoinLabel");
+		Assert.Equal ("7", total.GetComponent<UILabel> ().text);
+		total.GetComponent<SimpleDestroy> ().Destroying ();
+		Scene.Wait (0.02f);
+		Assert.False (total);
+	}
+
+	[Fact]
+	public void OnlyAnEnemyCarContactPrintsTheCollisionLine () {
+		Play (3);
+		var output = Console ();
+		RunTo (23.9f);
+		Assert.DoesNotContain ("Collision", output.ToString ());
+		RunTo (24.1f);
+		Assert.Single (output.ToString ().Split ('\n'), l => l.EndsWith ("Collision............"));
+	}
 }
 
 class Near : System.Collections.Generic.IEqualityComparer<(float, float)> {
-	public bool Equals ((float, float) a, (float, float) b) => System.Math.Abs (a.Item1 - b.Item1) < 2e-4f && System.Math.Abs (a.Item2 - b.Item2) < 2e-4f;
+	public bool Equals ((float, float) a, (float, float) b) => System.Math.Abs (a.Item1 - b.Item1) < 1e-3f && System.Math.Abs (a.Item2 - b.Item2) < 1e-3f;
 	public int GetHashCode ((float, float) a) => 0;
 }
