@@ -47,7 +47,7 @@ namespace UnityEngine {
 		}
 
 		static void Each (string method) {
-			foreach (var b in Live<MonoBehaviour> ()) if (b && b.enabled && b.gameObject.activeInHierarchy) Call (b, method);
+			foreach (var b in Live<MonoBehaviour> ()) if (b && b.started && b.enabled && b.gameObject.activeInHierarchy) Call (b, method);
 		}
 
 		static void Contacts () {

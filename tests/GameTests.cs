@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using UnityEngine;
+using Assets.Plugins.SmartLevelsMap.Scripts;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -13,6 +15,10 @@ public class GameTests {
 
 	static void RunTo (float z) {
 		while (Player.position.z < z) Scene.Wait (0.02f);
+	}
+
+	static void Near (ITuple expected, ITuple actual) {
+		for (int i = 0; i < expected.Length; i++) Assert.Equal (System.Convert.ToSingle (expected[i]), System.Convert.ToSingle (actual[i]), 5e-4f);
 	}
 
 	static StringWriter Console () {
@@ -31,7 +37,7 @@ public class GameTests {
 		PlayerPrefs.SetInt ("Player", 0);
 		Assert.Equal (GameConstants.GameState.OVERVIEW, GameConstants.state);
 		Assert.Equal ((2f, 0f, 5f), (Player.position.x, Player.position.y, Player.position.z));
-		Assert.Equal ((6f, 1.1f), (PlayerController.Share.maxSpeed, PlayerController.Share.maxStamina));
+		Assert.Equal ((6f, 1.1f), (Pc.maxSpeed, Pc.maxStamina));
 		Assert.Equal (5f / 6, HudManager.Share.speedSlider.value, 3);
 		Assert.Equal (1f / 1.1f, HudManager.Share.staminaSlider.value, 3);
 		Scene.Wait (1.1f);
@@ -68,11 +74,11 @@ public class GameTests {
 		var (speed, stamina) = (Pc.accerlation, Pc.stamina);
 		HudManager.Share.FastRunNguiOnClick ();
 		Scene.Wait (0.2f);
-		Assert.Equal ((speed + 0.06f, stamina - 0.01f), (Pc.accerlation, Pc.stamina), new Near ());
+		Near ((speed + 0.06f, stamina - 0.01f), (Pc.accerlation, Pc.stamina));
 		Assert.True (Rider ("Strength"));
 		(Pc.accerlation, stamina) = (Pc.maxSpeed - 0.003f, Pc.stamina);
 		Scene.Wait (0.1f);
-		Assert.Equal ((Pc.maxSpeed + 0.003f, stamina - 0.001f), (Pc.accerlation, Pc.stamina), new Near ());
+		Near ((Pc.maxSpeed + 0.003f, stamina - 0.001f), (Pc.accerlation, Pc.stamina));
 		(Pc.accerlation, Pc.stamina) = (4.5f, Pc.minStamina + 0.0025f);
 		Scene.Wait (0.1f);
 		Assert.False (Pc.FastRun);
@@ -86,11 +92,11 @@ public class GameTests {
 		(Pc.accerlation, Pc.stamina) = (4, 0.5f);
 		HudManager.Share.SlowRunNguiOnClick ();
 		Scene.Wait (0.2f);
-		Assert.Equal ((3.95f, 0.51f), (Pc.accerlation, Pc.stamina), new Near ());
+		Near ((3.95f, 0.51f), (Pc.accerlation, Pc.stamina));
 		Assert.False (tutorialMenu.Share.RunSlowmsg.activeSelf);
 		(Pc.accerlation, Pc.stamina) = (2.003f, Pc.maxStamina - 0.0005f);
 		Scene.Wait (0.1f);
-		Assert.Equal ((1.998f, Pc.maxStamina + 0.0005f), (Pc.accerlation, Pc.stamina), new Near ());
+		Near ((1.998f, Pc.maxStamina + 0.0005f), (Pc.accerlation, Pc.stamina));
 	}
 
 	[Fact]
@@ -182,7 +188,7 @@ public class GameTests {
 		RunTo (18.8f);
 		var (speed, stamina, bar) = (Pc.accerlation, Pc.stamina, GameObject.Find ("Bar"));
 		RunTo (19.1f);
-		Assert.Equal ((speed - 0.4f, stamina - 0.09f), (Pc.accerlation, Pc.stamina), new Near ());
+		Near ((speed - 0.4f, stamina - 0.09f), (Pc.accerlation, Pc.stamina));
 		Assert.False (bar.activeSelf);
 	}
 
@@ -266,9 +272,103 @@ public class GameTests {
 		RunTo (24.1f);
 		Assert.Single (output.ToString ().Split ('\n'), l => l.EndsWith ("Collision............"));
 	}
-}
 
-class Near : System.Collections.Generic.IEqualityComparer<(float, float)> {
-	public bool Equals ((float, float) a, (float, float) b) => System.Math.Abs (a.Item1 - b.Item1) < 1e-3f && System.Math.Abs (a.Item2 - b.Item2) < 1e-3f;
-	public int GetHashCode ((float, float) a) => 0;
+	[Fact]
+	public void ObstaclesFollowTheirITweenPathsAndTurns () {
+		Scene.Load (3);
+		Scene.Wait (0.02f);
+		float clock = 0;
+		foreach (var (time, name, x, z, yaw) in new (float, string, float, float, float)[] {
+			(1, "SquireObstacle", -1, 60, 0), (1, "Trail", 2, 75, 180), (1.5f, "Trail", 2, 75, 90), (2, "Trail", 2, 75, 0f),
+			(2.3f, "SquireObstacle", 0.4f, 60f, 270), (2.5f, "ThreeNodeObstacle", 10, 65, 0), (4.3f, "SquireObstacle", -2.4f, 60, 180),
+			(7.5f, "ThreeNodeObstacle", 7, 74.3f, 90), (7.5f, "RandomeObstacle", 10, 65, 180),
+			(11.5f, "ThreeNodeObstacle", 8.08f, 61.8f, 270), (12.1f, "RandomeObstacle", 9.52f, 64.2f, 0) }) {
+			Scene.Wait (time - clock);
+			clock = time;
+			var t = GameObject.Find (name).transform;
+			Assert.True (Vector3.Distance (new Vector3 (x, 0, z), t.position) < 0.15f, name + " at " + time);
+			Assert.InRange ((t.eulerAngles.y - yaw + 360.5f) % 360, 0, 1);
+		}
+	}
+
+	[Fact]
+	public void BlinkSwapAndMoveHelpersRunOnTheirClocks () {
+		Scene.Load (3);
+		Scene.Wait (0.02f);
+		var (sprite, mesh, mover) = (GameObject.Find ("Blink").GetComponent<SpriteRenderer> (), GameObject.Find ("Swapper").GetComponent<MeshRenderer> (), GameObject.Find ("Mover").transform);
+		Scene.Wait (1.96f);
+		Assert.True (sprite.enabled);
+		Assert.Equal ("Sand", mesh.material.name);
+		Scene.Wait (0.1f);
+		Assert.False (sprite.enabled);
+		Scene.Wait (1);
+		Assert.True (sprite.enabled);
+		Assert.Equal ("Snow", mesh.material.name);
+		Assert.False (mesh.GetComponent<textureReplacer> ().enabled);
+		Assert.Equal (93.06f, mover.position.z, 1);
+		Scene.Wait (350);
+		Assert.Equal (440, mover.position.z, 1);
+	}
+
+	[Fact]
+	public void SceneHelpersFollowTheLevelTheLoadedSceneAndTheLevelMap () {
+		foreach (var (level, scene, unlocked) in new[] { (24, "MenuScene", 2), (3, "GameScene", 3) }) {
+			(Application.loadedLevelName, LevelsMap.lastUnlockedNumber) = (scene, unlocked);
+			Scene.Load (level);
+			var listener = GameObject.Find ("HUD").GetComponent<NewControllerListner> ();
+			listener.ReverseCheck = true;
+			Scene.Wait (0.02f);
+			Assert.False (listener.ReverseCheck);
+			Assert.Equal (level != 24, GameObject.Find ("NextLevel") != null);
+			Assert.Equal (scene != "MenuScene", GameObject.Find ("Effect") != null);
+			Assert.Equal (new[] { 1, 2, 3 }.Select (i => i == unlocked), new[] { 1, 2, 3 }.Select (i => GameObject.Find ("Level" + i) != null));
+		}
+	}
+
+	[Fact]
+	public void OneSoundManagerStandsAndPlaysEachClipOnlyWithSoundOn () {
+		Scene.Load (3);
+		new GameObject ("SecondSound").AddComponent<SoundEffectManager> ();
+		Scene.Wait (0.02f);
+		Assert.Null (GameObject.Find ("SecondSound"));
+		var (output, s) = (Console (), SoundEffectManager.instance);
+		foreach (var sound in new[] { 1, 0 }) {
+			PlayerPrefs.SetInt ("Sound", sound);
+			s.playPuttSound ();
+			s.playLevelSuccessSound ();
+			s.playLevelFailedSound ();
+			s.PlayRingSound ();
+			s.PlayFinalRingSound ();
+			s.PlayDeathSound ();
+		}
+		PlayerPrefs.SetInt ("Sound", 1);
+		Assert.Equal (new[] { "putt", "levelSuccess", "levelFailed", "ring", "finalRing", "death" }.Select (c => "sound: " + c),
+			output.ToString ().Split ('\n', System.StringSplitOptions.RemoveEmptyEntries));
+	}
+
+	[Fact]
+	public void TheCameraHoldsTheOverviewThenFollowsBehindAndAboveButNotInTheTurn () {
+		Scene.Load (2);
+		Scene.Wait (1);
+		var (cam, follow) = (GameObject.Find ("Main Camera").transform, SmoothFollow.Share);
+		Assert.Equal (220, cam.eulerAngles.y, 1);
+		Scene.Wait (1.2f);
+		Assert.Equal (0, follow.rotationDamping);
+		Scene.Wait (0.2f);
+		Assert.Equal (3, follow.rotationDamping);
+		Scene.Wait (0.7f);
+		var at = cam.position;
+		Scene.Wait (0.5f);
+		Assert.Equal ((GameConstants.GameState.TURN, at), (GameConstants.state, cam.position));
+		Scene.Hold (KeyCode.LeftArrow, 0.1f);
+		Scene.Wait (5);
+		var behind = Player.position - cam.position;
+		Near ((Player.eulerAngles.y, 2f, 5f), (cam.eulerAngles.y, new Vector3 (behind.x, 0, behind.z).magnitude, cam.position.y));
+		cam.position = Player.position + new Vector3 (3, 0, 0);
+		follow.MoveCam ();
+		Near ((270f, 0f), (cam.eulerAngles.y, cam.eulerAngles.x));
+		cam.rotation = Quaternion.Euler (10, 100, 5);
+		follow.FinishMoveCamera ();
+		Near ((0f, 110.8f, 0f), (cam.eulerAngles.x, cam.eulerAngles.y, cam.eulerAngles.z));
+	}
 }
