@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using N = System.Numerics;
 
 namespace UnityEngine {
@@ -47,7 +46,7 @@ namespace UnityEngine {
 		}
 
 		static void Each (string method) {
-			foreach (var b in Live<MonoBehaviour> ()) if (b && b.started && b.enabled && b.gameObject.activeInHierarchy) Call (b, method);
+			foreach (var b in Live<MonoBehaviour> ()) if (b.started && b.enabled && b.gameObject.activeInHierarchy) Call (b, method);
 		}
 
 		static void Contacts () {
@@ -79,12 +78,8 @@ namespace UnityEngine {
 			var m = target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null) return null;
 			var p = m.GetParameters ();
-			try {
-				return m.Invoke (target, p.Length == 0 ? null : new[] { arg is IConvertible ? Convert.ChangeType (arg, p[0].ParameterType) : arg });
-			} catch (TargetInvocationException e) {
-				ExceptionDispatchInfo.Throw (e.InnerException);
-				return null;
-			}
+			var args = p.Length == 0 ? null : new[] { arg is IConvertible ? Convert.ChangeType (arg, p[0].ParameterType) : arg };
+			return m.Invoke (target, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 	}
 
@@ -205,7 +200,7 @@ namespace UnityEngine {
 
 		internal void RunJobs (bool endOfFrame) {
 			foreach (var j in jobs.ToArray ())
-				if (jobs.Contains (j) && j.endOfFrame == endOfFrame && (endOfFrame || j.due <= Engine.clock + 1e-4) && this && gameObject.activeInHierarchy)
+				if (jobs.Contains (j) && j.endOfFrame == endOfFrame && (endOfFrame || j.due <= Engine.clock + 1e-4) && gameObject.activeInHierarchy)
 					Step (j);
 		}
 	}
@@ -309,15 +304,17 @@ namespace UnityEngine {
 			}
 		}
 
-		static float Degrees (float radians) => (radians * Mathf.Rad2Deg % 360 + 360) % 360;
+		static float Degrees (float radians) => Mathf.Wrap (radians * Mathf.Rad2Deg);
 	}
 
 	public static class Mathf {
 		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Math.Clamp (t, 0, 1);
 
+		internal static float Wrap (float degrees) => (degrees % 360 + 360) % 360;
+
 		public static float LerpAngle (float a, float b, float t) {
-			var d = ((b - a) % 360 + 360) % 360;
+			var d = Wrap (b - a);
 			return Lerp (a, a + (d > 180 ? d - 360 : d), t);
 		}
 	}
