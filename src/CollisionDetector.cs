@@ -60,11 +60,11 @@ public class CollisionDetector : MonoBehaviour {
             case "Hurdle":
                     PlayerController.Share.accerlation -= .4f;
                     Debug.Log("DetectCollide*...................**********************************Hurdle");
-                // Only checks before subtracting, so stamina can end below the minimum; with a
-                // minimum of 0.1, 0.15 becomes 0.06.
+                // Costs 0.09 stamina but never takes it below the minimum; with a minimum of 0.1,
+                // 0.15 becomes 0.1.
                 if (PlayerController.Share.stamina > PlayerController.Share.minStamina)
                 {
-                    PlayerController.Share.stamina -= .09f;
+                    PlayerController.Share.stamina = Mathf.Max (PlayerController.Share.stamina - .09f, PlayerController.Share.minStamina);
                 }
                 // Throws if the hurdle has no child.
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(false);

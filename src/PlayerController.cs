@@ -145,8 +145,8 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		if (isJumping) {
-			// Vector3.Lerp clamps t to 1, so this is a plain 0.004 lift. Each physics step while
-			// jumping queues another matching drop one second later.
+			// Vector3.Lerp clamps t to 1, so this is a plain 0.004 lift. Each physics step of the
+			// one-second jump queues a matching drop one second later.
 			Rider.transform.position = Vector3.Lerp (Rider.transform.position, new Vector3 (Rider.transform.position.x, Rider.transform.position.y + 0.004f, Rider.transform.position.z), 2.0f);
 			Invoke ("setPlayerAgain", 1f);
 		} else {
@@ -301,7 +301,8 @@ public class PlayerController : MonoBehaviour
 
 				RiderAnimator.SetBool ("Jump", true);
 				grounded = false;
-				// Re-enables jumping one second later whether or not the player has landed.
+				// Re-enables jumping and ends the rider's lift one second later whether or not the
+				// player has landed.
 				Invoke ("ground", 1f);
 
 				controllerJumping ();
@@ -321,6 +322,7 @@ public class PlayerController : MonoBehaviour
 
 	void ground(){
 		grounded = true;
+		isJumping = false;
 	}
 
 	void riderJump(){

@@ -310,6 +310,7 @@ namespace UnityEngine {
 	public static class Mathf {
 		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Math.Clamp (t, 0, 1);
+		public static float Max (float a, float b) => Math.Max (a, b);
 
 		internal static float Wrap (float degrees) => (degrees % 360 + 360) % 360;
 

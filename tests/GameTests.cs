@@ -136,6 +136,9 @@ public class GameTests {
 		Assert.False (Dog ("Jumping") || Rider ("Jump"));
 		Scene.Wait (0.5f);
 		Assert.True (rider.position.y > 0.1f);
+		Scene.Wait (2);
+		Assert.False (PlayerController.isJumping);
+		Assert.Equal (0, rider.position.y, 3);
 	}
 
 	[Fact]
