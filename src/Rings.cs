@@ -23,7 +23,7 @@ public class Rings : MonoBehaviour {
 
 					GameObject Go;
 					// Assumes exactly one object is tagged Player.
-					Go = GameObject.FindGameObjectWithTag("Player") as GameObject;
+					Go = GameObject.FindGameObjectWithTag("Player");
 
 					GameObject Fire;
 					Fire = Instantiate (Resources.Load ("Effects/FireworkBlue")) as GameObject;

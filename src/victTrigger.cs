@@ -28,7 +28,7 @@ public class victTrigger : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider col){
 		if ((col.gameObject.tag.Equals (playerTag)) || (col.gameObject.tag.Equals ("BallMove"))) {
-				popUpScoreHUD =  (GameObject)Instantiate (Resources.Load ("Prefabs/PointsDialog"))as GameObject ;
+				popUpScoreHUD =  (GameObject)Instantiate (Resources.Load ("Prefabs/PointsDialog"));
 				popUpScoreHUD.transform.parent = panel.transform;
 			// The collider is disabled at once so a pickup is counted only once.
 			gameObject.GetComponent<BoxCollider> ().enabled = false;
@@ -43,7 +43,7 @@ public class victTrigger : MonoBehaviour {
 			// The diamond is hidden now but is counted and destroyed a second later in dest.
 			gameObject.GetComponent<SpriteRenderer>().enabled = false;
 			GameObject player = GameObject.FindGameObjectWithTag ("Player");
-			GameObject star   = (GameObject)Instantiate(Resources.Load("Prefabs/PickupDiamond")) as GameObject;
+			GameObject star   = (GameObject)Instantiate(Resources.Load("Prefabs/PickupDiamond"));
 			star.transform.position = new Vector3(player.transform.position.x,player.transform.position.y+2f,player.transform.position.z+0.2f);
 			Invoke ("dest", 1f);
 		}
