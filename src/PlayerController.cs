@@ -58,9 +58,9 @@ public class PlayerController : MonoBehaviour
 		// LevelNumber is 1-based, so level 1 loads Levels[0]. The level is spawned before the tag
 		// lookup so a PlayerPosition object inside its prefab can be found.
 		Instantiate (Levels [GameConstants.LevelNumber - 1]);
-		GameObject aobj = GameObject.FindGameObjectWithTag ("PlayerPosition");
+		GameObject playerPosition = GameObject.FindGameObjectWithTag ("PlayerPosition");
 		// Copies only x and z from the spawn marker and keeps the player's own height.
-		gameObject.transform.position = new Vector3 (aobj.transform.position.x, gameObject.transform.position.y, aobj.transform.position.z);
+		gameObject.transform.position = new Vector3 (playerPosition.transform.position.x, gameObject.transform.position.y, playerPosition.transform.position.z);
 		GameConstants.LoseLevelCheck = false;
 	}
 

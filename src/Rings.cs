@@ -21,13 +21,13 @@ public class Rings : MonoBehaviour {
 				{
 					SoundEffectManager.instance.PlayRingSound();
 
-					GameObject Go;
+					GameObject player;
 					// Assumes exactly one object is tagged Player.
-					Go = GameObject.FindGameObjectWithTag("Player");
+					player = GameObject.FindGameObjectWithTag("Player");
 
 					GameObject Fire;
 					Fire = Instantiate (Resources.Load ("Effects/FireworkBlue")) as GameObject;
-					Fire.transform.position = new Vector3 (Go.transform.position.x, Go.transform.position.y, Go.transform.position.z);
+					Fire.transform.position = new Vector3 (player.transform.position.x, player.transform.position.y, player.transform.position.z);
 
 					HudMenuManager.Share.UpdateRingStatus();
 					// Once this ring is gone, the next ring becomes the first grandchild of Level.

@@ -9,7 +9,7 @@ public class victTrigger : MonoBehaviour {
     Transform Player;
 	string playerTag = "Player";
     int[] posArray = new int[]{ 300, 400, 500 };
-    static int z = 0;
+    static int posIndex = 0;
 	// Use this for initialization
 	void Start () {
 
@@ -32,13 +32,13 @@ public class victTrigger : MonoBehaviour {
 				popUpScoreHUD.transform.parent = panel.transform;
 			// The collider is disabled at once so a pickup is counted only once.
 			gameObject.GetComponent<BoxCollider> ().enabled = false;
-			popUpScoreHUD.transform.localPosition = new Vector3 (popUpScoreHUD.transform.position.x, posArray[z], popUpScoreHUD.transform.position.z);
+			popUpScoreHUD.transform.localPosition = new Vector3 (popUpScoreHUD.transform.position.x, posArray[posIndex], popUpScoreHUD.transform.position.z);
 			popUpScoreHUD.transform.localScale = new Vector3 (1f, 1f, 1f);
-            // z is static, so popups from all diamonds cycle through the heights 300, 400 and 500.
+            // posIndex is static, so all diamonds' popups cycle through the heights 300, 400 and 500.
             // The fourth pickup wraps back to 300.
-            z++;
-            if(z == posArray.Length) {
-                z = 0;
+            posIndex++;
+            if(posIndex == posArray.Length) {
+                posIndex = 0;
             }
 			// The diamond is hidden now but is counted and destroyed a second later in dest.
 			gameObject.GetComponent<SpriteRenderer>().enabled = false;
